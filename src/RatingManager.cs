@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Shows the rating prompt at most once per five minutes of wall-clock time, and only in build
+/// index 1, until the player chooses never.
+/// </summary>
+public class RatingManager : MonoBehaviour
+{
+
+    void Awake()
+    {
+
+    }
+
+    void Start()
+    {
+
+        if (PlayerPrefs.GetInt("NeverRate") == 0)
+        {
+            // The first run stores a start time so the parse below always has a value.
+            if (PlayerPrefs.GetInt("GettingFirstInstance") == 0)
+            {
+                PlayerPrefs.SetString("oldDateTime", DateTime.Now.ToString());
+                PlayerPrefs.SetInt("GettingFirstInstance", 1);
+                PlayerPrefs.Save();
+            }
+
+
+            // The stored text is parsed with the current culture, matching the culture used by
+            // ToString above.
+            DateTime oldDate = Convert.ToDateTime(PlayerPrefs.GetString("oldDateTime"));
+            DateTime newDate = DateTime.Now;
+
+            TimeSpan difference = newDate - oldDate;
+
+            if (SceneManager.GetActiveScene().buildIndex == 1)
+            {
+                if (difference.TotalMinutes >= 5)
+                {
+
+
+                    GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().showRatingPopup();
+                    // Restarting the timer here is not followed by Save, so it persists only when
+                    // something else saves.
+                    PlayerPrefs.SetString("oldDateTime", newDate.ToString());
+                }
+            }
+        }
+    }
+
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class TrunCollision : MonoBehaviour {
+
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	/// <summary>
+	/// Only a collider named exactly "rigid_bike_fullSusp" triggers the warning, once per new
+	/// contact.
+	/// </summary>
+	public void OnCollisionEnter(Collision turn)
+    {
+		if(turn.gameObject.name == "rigid_bike_fullSusp")
+		{
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "ALERT".ToString();
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "You are trying to leave your premises".ToString();
+        }
+
+	}
+}
