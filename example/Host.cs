@@ -1,6 +1,7 @@
 // The host's part: starts the game in MainMenu, takes a player's input typed as commands, runs
 // the frames and prints what the player would see.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -56,7 +57,8 @@ public static class Host
                     break;
                 case "touch":
                     var target = GameObject.Find(rest) ?? throw new ArgumentException("no active object " + rest);
-                    Engine.Touch(target, GameObject.Find("rigid_bike_fullSusp").GetComponent<Collider>());
+                    var bike = GameObject.Find("rigid_bike_fullSusp") ?? throw new ArgumentException("no active bike");
+                    Engine.Touch(target, bike.GetComponent<Collider>());
                     break;
                 case "wait":
                     frames = (int)Math.Round(float.Parse(rest) / 0.02f);
@@ -94,7 +96,7 @@ public static class Host
         if (music)
         {
             var source = music.GetComponent<AudioSource>();
-            text.Append(" music " + (source.isPlaying ? "playing" : "paused") + ", volume " + source.volume);
+            text.Append(" music " + (source.isPlaying ? "playing" : "paused") + ", volume " + source.volume.ToString(CultureInfo.InvariantCulture));
         }
         foreach (var element in UnityEngine.Object.FindObjectsOfType<Behaviour>())
         {

@@ -20,6 +20,7 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
+        /// <summary>Takes effect at once, where Unity waits for the end of the frame.</summary>
         public static void Destroy(GameObject obj) => Engine.Destroy(obj);
 
         public static void DestroyImmediate(GameObject obj) => Engine.Destroy(obj);
