@@ -61,7 +61,7 @@ public static class Host
                     Engine.Touch(target, bike.GetComponent<Collider>());
                     break;
                 case "wait":
-                    frames = (int)Math.Round(float.Parse(rest) / 0.02f);
+                    frames = (int)Math.Round(float.Parse(rest) / Time.captureDeltaTime);
                     break;
                 case "quit":
                     Application.Quit();

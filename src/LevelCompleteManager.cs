@@ -22,8 +22,7 @@ public class LevelCompleteManager : MonoBehaviour
         PlayerPrefs.SetInt("Level" + (PlayerPrefs.GetInt("LevelSelected") + 1) + "Locked", 0);
         PlayerPrefs.Save();
 
-        // Each message flag is set to 1 on the first visit whether or not the message showed, so
-        // it can appear only on that first completion.
+        // Each message flag is set to 1 when its message shows, so it appears only once.
         if (PlayerPrefs.GetInt("BikeMessage1") == 0)
         {
             // Level 6 open but 7 still locked means bike 2 has just become available.
@@ -33,10 +32,10 @@ public class LevelCompleteManager : MonoBehaviour
                     Debug.Log("Congratulations you have unlocked new bike");
                     congratulations[0].gameObject.SetActive(true);
                     StartCoroutine(messageDelete1());
+                    PlayerPrefs.SetInt("BikeMessage1", 1);
+                    PlayerPrefs.Save();
                 
             }
-            PlayerPrefs.SetInt("BikeMessage1", 1);
-            PlayerPrefs.Save();
         }
 
         if (PlayerPrefs.GetInt("BikeMessage2") == 0)
@@ -47,14 +46,14 @@ public class LevelCompleteManager : MonoBehaviour
                     Debug.Log("Congratulations you have unlocked new bike");
                     congratulations[1].gameObject.SetActive(true);
                     StartCoroutine(messageDelete2());
+                    PlayerPrefs.SetInt("BikeMessage2", 1);
+                    PlayerPrefs.Save();
                 
             }
-            PlayerPrefs.SetInt("BikeMessage2", 1);
-            PlayerPrefs.Save();
         }
 
-        // Runs on every completion once level 15 is open, so Next stays disabled from then on.
-        if (PlayerPrefs.GetInt("Level15Locked") == 0)
+        // Level 15 is the last one, so it has no Next.
+        if (PlayerPrefs.GetInt("LevelSelected") == 15)
         {
             
                 Debug.Log("Congratulations you have completed the game");

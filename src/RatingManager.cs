@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -22,15 +23,15 @@ public class RatingManager : MonoBehaviour
             // The first run stores a start time so the parse below always has a value.
             if (PlayerPrefs.GetInt("GettingFirstInstance") == 0)
             {
-                PlayerPrefs.SetString("oldDateTime", DateTime.Now.ToString());
+                PlayerPrefs.SetString("oldDateTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
                 PlayerPrefs.SetInt("GettingFirstInstance", 1);
                 PlayerPrefs.Save();
             }
 
 
-            // The stored text is parsed with the current culture, matching the culture used by
-            // ToString above.
-            DateTime oldDate = Convert.ToDateTime(PlayerPrefs.GetString("oldDateTime"));
+            // The stored text is written and parsed in the invariant culture, so a change of the
+            // device's locale still reads it.
+            DateTime oldDate = Convert.ToDateTime(PlayerPrefs.GetString("oldDateTime"), CultureInfo.InvariantCulture);
             DateTime newDate = DateTime.Now;
 
             TimeSpan difference = newDate - oldDate;
@@ -44,7 +45,7 @@ public class RatingManager : MonoBehaviour
                     GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().showRatingPopup();
                     // Restarting the timer here is not followed by Save, so it persists only when
                     // something else saves.
-                    PlayerPrefs.SetString("oldDateTime", newDate.ToString());
+                    PlayerPrefs.SetString("oldDateTime", newDate.ToString(CultureInfo.InvariantCulture));
                 }
             }
         }

@@ -107,9 +107,8 @@ public class TheGameManager : MonoBehaviour
 	{
 		if(stopWatch)
 		{
-			// Subtracts 0.02 per frame rather than per second. At 50 fps that is one second per
-			// second, at 60 fps it is 1.2. While paused (timeScale 0) nothing is subtracted.
-			time -= 0.02f * Time.timeScale;
+			// Scaled time, so while paused (timeScale 0) nothing is subtracted.
+			time -= Time.deltaTime;
 			// Example: time 125 shows "02:05".
 			string minutes = Mathf.Floor(time / 60).ToString("00");
 			string seconds = Mathf.Floor(time % 60).ToString("00");
@@ -160,7 +159,7 @@ public class TheGameManager : MonoBehaviour
 
 		for(int i = 0; i < cyclist.Length; i++)
 		{
-			cyclist[i].transform.rotation = Quaternion.Euler(cyclist[i].transform.rotation.x, cyclist[i].transform.rotation.y, 0);			
+			cyclist[i].transform.rotation = Quaternion.Euler(cyclist[i].transform.rotation.eulerAngles.x, cyclist[i].transform.rotation.eulerAngles.y, 0);			
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -81,7 +82,7 @@ public class GameTests : IDisposable
         Start();
         Assert.DoesNotContain("RATE THIS GAME", Start());
 
-        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString());
+        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.Save();
         var status = Start();
         Assert.Contains("RATE THIS GAME", status);
@@ -91,7 +92,7 @@ public class GameTests : IDisposable
 
         Run("click PopUpManager RatingNeverPressed");
         Assert.Equal(1, PlayerPrefs.GetInt("NeverRate"));
-        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString());
+        PlayerPrefs.SetString("oldDateTime", DateTime.Now.AddMinutes(-6).ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.Save();
         Assert.DoesNotContain("RATE THIS GAME", Start());
     }
@@ -178,6 +179,8 @@ public class GameTests : IDisposable
         Assert.Contains("Time: 03:17", status);
 
         Assert.Contains("Time: 03:19", Run("click TheGameManager Replay"));
+        Time.captureDeltaTime = 1 / 60f;
+        Assert.Contains("Time: 03:09", Run("wait 10"));
         Assert.StartsWith("[MainMenu]", Run("click TheGameManager MainMenu"));
     }
 
@@ -211,6 +214,7 @@ public class GameTests : IDisposable
         Run("wait 1");
         Assert.True(game.cyclist[0].GetComponent<Rigidbody>().isKinematic);
         Assert.True(game.levelComplete_PS[0].activeSelf);
+        Assert.Equal(game.yAngle[4], game.cyclist[0].transform.rotation.eulerAngles.y, 3);
 
         var status = Run("wait 4.1");
         Assert.StartsWith("[LevelComplete] music playing, volume 1", status);
@@ -239,7 +243,9 @@ public class GameTests : IDisposable
         Assert.DoesNotContain("Congratulations1", status);
         Assert.DoesNotContain("Congratulations2", Run("click LevelCompleteManager Replay", "scene LevelComplete"));
 
-        PlayerPrefs.SetInt("Level15Locked", 0);
+        PlayerPrefs.SetInt("LevelSelected", 14);
+        Assert.EndsWith("Next button", Run("scene LevelComplete"));
+        PlayerPrefs.SetInt("LevelSelected", 15);
         status = Run("scene LevelComplete");
         Assert.Contains("Congratulations3 = \"Congratulations you have completed the game\"\n  Next button (off)", status);
         Assert.StartsWith("[MainMenu]", Run("click LevelCompleteManager MainMenu"));

@@ -47,6 +47,14 @@ namespace UnityEngine
         public static Quaternion Euler(float x, float y, float z) =>
             AngleAxis(y, new Vector3(0, 1, 0)) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
 
+        /// <summary>The degrees that Euler takes, each from 0 to 360.</summary>
+        public Vector3 eulerAngles => new Vector3(
+            Degrees(MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1))),
+            Degrees(MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y))),
+            Degrees(MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))));
+
+        static float Degrees(float radians) => (radians / Mathf.Deg2Rad + 360) % 360;
+
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
             a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
