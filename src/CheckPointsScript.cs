@@ -14,9 +14,9 @@ public class CheckPointsScript : MonoBehaviour {
         TheGame = GameObject.Find("TheGameManager");
 		
 	}
-    public void OnTriggerEnter(Collider checkpoint)
+    public void OnTriggerEnter(Collider other)
     {
-        if (checkpoint.tag == "Player")
+        if (other.tag == "Player")
         {
             TheGame.GetComponent<TheGameManager>().scorePoints++;
             TheGame.GetComponent<TheGameManager>().scoreText.text = "Score: " + TheGame.GetComponent<TheGameManager>().scorePoints.ToString();
@@ -30,7 +30,7 @@ public class CheckPointsScript : MonoBehaviour {
         overAll = TheGame.GetComponent<TheGameManager>().OverAll;
         Current = TheGame.GetComponent<TheGameManager>().scorePoints;
 
-        if(this.gameObject.name == "FinalCheckPoint" && checkpoint.tag == "Player")
+        if(this.gameObject.name == "FinalCheckPoint" && other.tag == "Player")
         {
             TheGame.GetComponent<TheGameManager>().scorePoints = TheGame.GetComponent<TheGameManager>().scorePoints + 2;
             TheGame.GetComponent<TheGameManager>().scoreText.text = "Score: " + TheGame.GetComponent<TheGameManager>().scorePoints.ToString();

@@ -17,9 +17,9 @@ public class TrunCollision : MonoBehaviour {
 	/// Only a collider named exactly "rigid_bike_fullSusp" triggers the warning, once per new
 	/// contact.
 	/// </summary>
-	public void OnCollisionEnter(Collision turn)
+	public void OnCollisionEnter(Collision collision)
     {
-		if(turn.gameObject.name == "rigid_bike_fullSusp")
+		if(collision.gameObject.name == "rigid_bike_fullSusp")
 		{
             FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
             FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "ALERT".ToString();
