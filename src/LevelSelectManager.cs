@@ -129,24 +129,24 @@ public class LevelSelectManager : MonoBehaviour
         else if (PlayerPrefs.GetInt("Level" + level + "Locked") == 1)
         {
             FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
-            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = ("Hold On!!").ToString();
-            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = ("You need to complete the previous level to play this one").ToString();
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "Hold On!!";
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "You need to complete the previous level to play this one";
 
             // Gate levels overwrite the generic text with the score requirement, though unlocking
             // is at 50 and 100 inclusive.
             if (level == 6)
             {
                 FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
-                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = ("WARNING!!").ToString();
-                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = ("You need more than 50 points to unlock this level").ToString();
+                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "WARNING!!";
+                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "You need more than 50 points to unlock this level";
 
             }
 
             if (level == 11)
             {
                 FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
-                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = ("WARNING!!").ToString();
-                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = ("You need more than 100 points to unlock this level").ToString();
+                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "WARNING!!";
+                FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "You need more than 100 points to unlock this level";
 
             }
 

@@ -58,14 +58,13 @@ public class TheGameManager : MonoBehaviour
 
 
 
-        int BikeNo = PlayerPrefs.GetInt("bikes");
         Player = PlayerPrefs.GetInt("players");
 
 
         
         FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
-        FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "Task To Do".ToString();
-        FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "Clear all the checkpoints".ToString();
+        FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "Task To Do";
+        FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "Clear all the checkpoints";
 
         FindObjectOfType<MusicManager>().GetComponent<AudioSource>().volume = 0.1f;
 

@@ -22,8 +22,8 @@ public class TrunCollision : MonoBehaviour {
 		if(collision.gameObject.name == "rigid_bike_fullSusp")
 		{
             FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().DisplayPopUp();
-            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "ALERT".ToString();
-            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "You are trying to leave your premises".ToString();
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpHeadingText.text = "ALERT";
+            FindObjectOfType<PopUpManager>().GetComponent<PopUpManager>().popUpMessageText.text = "You are trying to leave your premises";
         }
 
 	}
